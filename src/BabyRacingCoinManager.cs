@@ -27,7 +27,7 @@ public class BabyRacingCoinManager : OverridableMonoBehaviour
 
 	public float BoostEnabledTime;
 
-	private float boosttimepassed;
+	public float boosttimepassed;
 
 	public RCCCarControllerV2 CarControl;
 

@@ -21,9 +21,8 @@ public class LerpTransform : MonoBehaviour {
 
         if (lerp)
         {
-            // Always blends from StartPosition rather than the current position, so the object
-            // settles at a fixed fraction instead of arriving.
-            transform.position = Vector3.Lerp(StartPosition, EndPosition, LerpSpeed * Time.deltaTime);
+            // Blends from the current position, so the object eases in and arrives.
+            transform.position = Vector3.Lerp(transform.position, EndPosition, LerpSpeed * Time.deltaTime);
         }
 
 

@@ -59,8 +59,7 @@ public class WayPoints : MonoBehaviour {
                 var cars = GameObject.FindGameObjectsWithTag("Enemy");
                 if (cars.Length > 1)
                 {
-                    // There is no break here, so switchingAllowed ends up reflecting only the last
-                    // other enemy in the array.
+                    // One other enemy closer than 7 units is enough to refuse, so stop looking.
                     for (int i = 0; i < cars.Length; i++)
                     {
                         //If this carid is not this instance
@@ -74,6 +73,7 @@ public class WayPoints : MonoBehaviour {
                             else
                             {
                                 switchingAllowed = false;
+                                break;
                             }
                         }
                     }
@@ -83,9 +83,9 @@ public class WayPoints : MonoBehaviour {
             //Drive along the waypoints
             if (!loop)
             {
-                // Without loop, the car stands still once the index has passed the end of the
+                // Without loop, the car stands still once the index has passed either end of the
                 // list.
-                if (currentWayPoint >= wayPointList.Length)
+                if (currentWayPoint >= wayPointList.Length || currentWayPoint < 0)
                 {
                     //Stop!
                 }
@@ -166,15 +166,15 @@ public class WayPoints : MonoBehaviour {
             {
                 currentWayPoint--;
 
-                // Example with 5 points: reaching index 1 makes the index 0, and with loop the car
+                // Example with 5 points: reaching index 0 makes the index -1, and with loop the car
                 // retargets point 4.
-                if (currentWayPoint > 0)
+                if (currentWayPoint >= 0)
                 {
                     targetWayPoint = switchLine == false ? wayPointList[currentWayPoint] : wayPointList2[currentWayPoint];
                 }
 
                 // After a wrap, setCurrentWayPoint puts the index back at the last point.
-                if (currentWayPoint <= 0 && loop)
+                if (currentWayPoint < 0 && loop)
                 {
                     //Reset way point so that it loops round..
                     targetWayPoint = switchLine == false ? wayPointList[wayPointList.Length - 1] : wayPointList2[wayPointList2.Length - 1];
