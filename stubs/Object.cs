@@ -31,13 +31,15 @@ namespace UnityEngine
 		public override bool Equals(object o) => base.Equals(o);
 		public override int GetHashCode() => base.GetHashCode();
 
+		static GameObject Owner(Object o) => o as GameObject ?? (o as Component).gameObject;
+
 		public static void Destroy(Object obj) => Frames.doomed.Add(obj);
 
 		public static void DontDestroyOnLoad(Object target) => target.keepOnLoad = true;
 
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			GameObject source = original as GameObject ?? (original as Component).gameObject;
+			GameObject source = Owner(original);
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = source.Copy(map);
 			foreach (Object o in map.Values)
@@ -63,7 +65,7 @@ namespace UnityEngine
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
 			T copy = Instantiate(original);
-			Transform t = (copy as GameObject)?.transform ?? (copy as Component).transform;
+			Transform t = Owner(copy).transform;
 			t.position = position;
 			t.rotation = rotation;
 			return copy;
