@@ -79,12 +79,12 @@ public class EnemyPooling : MonoBehaviour {
             
             tmpCar = enemyCars.Pop();
            
-            StartCoroutine(activateCar());
+            StartCoroutine(activateCar(tmpCar));
         }
     }
 
 
-    IEnumerator activateCar()
+    IEnumerator activateCar(GameObject car)
     {
         //Create a little bit of breathing space between activated cars
         yield return new WaitForSeconds(0.5f);
@@ -95,7 +95,7 @@ public class EnemyPooling : MonoBehaviour {
         { 
             yield return new WaitForSeconds(3f);
         }
-        tmpCar.SetActive(true);
+        car.SetActive(true);
     }
 
     //Create some spacing between cars
@@ -103,8 +103,8 @@ public class EnemyPooling : MonoBehaviour {
 
         bool switchAllowed = true;
         var cars = GameObject.FindGameObjectsWithTag("Enemy");
-        // With zero or one enemy on the street, the spacing check always passes.
-        if (cars.Length > 1)
+        // With no enemy on the street, the spacing check always passes.
+        if (cars.Length > 0)
         {
             for (int i = 0; i < cars.Length; i++)
             {

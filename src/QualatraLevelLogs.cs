@@ -9,8 +9,10 @@ public class QualatraLevelLogs : MonoBehaviour {
 		public GameObject GlobalVariables;
 		
 				void Awake() {
-						if(instance != null)
+						if(instance != null) {
+								Destroy(gameObject);
 								return;
+						}
 						instance = this;
 				}
 		

@@ -95,6 +95,13 @@ public class TrafficTests
 		Frames.Run(4f, 0.1f);
 		Assert.Equal(3, GameObject.FindGameObjectsWithTag("Enemy").Length);
 		Assert.Empty(s.Pool.EnemyCars);
+
+		s = Scene.Started();
+		GameObject[] popped = s.Pool.EnemyCars.ToArray();
+		s.Pool.SpawnEnemy();
+		s.Pool.SpawnEnemy();
+		Frames.Run(12f, 0.1f);
+		Assert.True(popped[0].activeSelf && popped[1].activeSelf);
 	}
 
 	[Fact]
