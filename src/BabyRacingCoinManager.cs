@@ -125,17 +125,17 @@ public class BabyRacingCoinManager : OverridableMonoBehaviour
 		{
 			UnityEngine.Object.Destroy(GameObject.Find("TextFeedBack(Clone)"));
 		}
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.PointFeedBack, Vector3.zero, this.canvas.transform.rotation) as GameObject;
-		gameObject.transform.parent = this.canvas.transform;
-		Text componentInChildren = gameObject.GetComponentInChildren<Text>();
-		componentInChildren.text = prefix + amount.ToString() + text;
-		FollowTarget component = gameObject.GetComponent<FollowTarget>();
-		component.target = this.GameManager.currentCar.transform;
-		component.offset = new Vector3(0f, 7.5f, 0f);
-		component.endposition = pos;
-		component.canvas = this.canvas;
-		component.lookatcamera = this.cam;
-		component.SetPosition();
+		GameObject feedback = UnityEngine.Object.Instantiate(this.PointFeedBack, Vector3.zero, this.canvas.transform.rotation);
+		feedback.transform.parent = this.canvas.transform;
+		Text feedbackText = feedback.GetComponentInChildren<Text>();
+		feedbackText.text = prefix + amount.ToString() + text;
+		FollowTarget follow = feedback.GetComponent<FollowTarget>();
+		follow.target = this.GameManager.currentCar.transform;
+		follow.offset = new Vector3(0f, 7.5f, 0f);
+		follow.endposition = pos;
+		follow.canvas = this.canvas;
+		follow.lookatcamera = this.cam;
+		follow.SetPosition();
 	}
 
 	private void OnTriggerEnter(Collider other)
@@ -167,10 +167,10 @@ public class BabyRacingCoinManager : OverridableMonoBehaviour
 		}
 		if (other.gameObject.CompareTag("Water"))
 		{
-			Transform transform = UnityEngine.Object.Instantiate(this.splashPrefab, base.transform.position, Quaternion.Euler(90f, 0f, 0f)) as Transform;
+			Transform splash = UnityEngine.Object.Instantiate(this.splashPrefab, base.transform.position, Quaternion.Euler(90f, 0f, 0f));
 			this.GameManager.underwater = true;
 			// The camera follows the splash instead of the car.
-			this.FollowScript.playerCar = transform;
+			this.FollowScript.playerCar = splash;
 			if (this.GameManager.GameStartet && !this.GameManager.GameIsOver)
 			{
 				this.WaterDive();
@@ -182,7 +182,7 @@ public class BabyRacingCoinManager : OverridableMonoBehaviour
 	{
 		this.stuntmanager.PlayRandomVoice();
 		this.GameManager.CoinAmount++;
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.CoinPickUpEffect, base.transform.position, base.transform.rotation) as GameObject;
+		UnityEngine.Object.Instantiate(this.CoinPickUpEffect, base.transform.position, base.transform.rotation);
 		this.SpawnPoints("+ ", 1, string.Empty, this.coinTarget.localPosition);
 		UnityEngine.Object.Destroy(Coin.gameObject);
 		// Points are scored only in 3D mode, while the coin count rises in both modes.
@@ -207,7 +207,7 @@ public class BabyRacingCoinManager : OverridableMonoBehaviour
 		{
 			this.GameManager.GameTime += 3f;
 		}
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.CoinPickUpEffect, base.transform.position, base.transform.rotation) as GameObject;
+		UnityEngine.Object.Instantiate(this.CoinPickUpEffect, base.transform.position, base.transform.rotation);
 		if (!this.CarControl.TwoDMode)
 		{
 			this.SpawnPoints("+ ", 30, " sec!", this.timeTarget.localPosition);
@@ -221,7 +221,7 @@ public class BabyRacingCoinManager : OverridableMonoBehaviour
 
 	private void CollectHelemt(Collider Helmet)
 	{
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.CoinPickUpEffect, base.transform.position, base.transform.rotation) as GameObject;
+		UnityEngine.Object.Instantiate(this.CoinPickUpEffect, base.transform.position, base.transform.rotation);
 		this.GameManager.Points += 1000;
 		this.GameManager.ArchivementUnlocked();
 		this.CollectAudio.PlayOneShot(this.HelmetCollectSound);
@@ -240,7 +240,7 @@ public class BabyRacingCoinManager : OverridableMonoBehaviour
 			this.boostamount++;
 			this.boostamountGUI.text = "x" + this.boostamount.ToString();
 		}
-		GameObject gameObject = UnityEngine.Object.Instantiate(this.CoinPickUpEffect, base.transform.position, base.transform.rotation) as GameObject;
+		UnityEngine.Object.Instantiate(this.CoinPickUpEffect, base.transform.position, base.transform.rotation);
 		this.SpawnPoints(string.Empty, 1, "x Boost!", this.boostTarget.localPosition);
 		UnityEngine.Object.Destroy(Boost.gameObject);
 	}

@@ -46,7 +46,7 @@ public class EnemyPooling : MonoBehaviour {
             // The int overload of Random.Range excludes the upper bound, so any prefab index can
             // be picked. An empty prefab array throws here.
             var rndnum = Random.Range(0, prefabEnemies.Length);
-            GameObject car = Instantiate(prefabEnemies[rndnum]) as GameObject;
+            GameObject car = Instantiate(prefabEnemies[rndnum]);
             // Every pooled car shares the lane arrays of currentEnemy. Start only logs when it is
             // missing, so a null currentEnemy throws here.
             car.GetComponent<WayPoints>().wayPointList = currentEnemy.GetComponent<WayPoints>().wayPointList;
