@@ -23,11 +23,11 @@ public class BabyRaceWheelColliderDamage : MonoBehaviour
 		{
 			if (this.wheelhit.collider.gameObject.CompareTag(this.tagtoaffect))
 			{
-				BabyRaceDemolitionCar component = this.wheelhit.collider.gameObject.GetComponent<BabyRaceDemolitionCar>();
-				int num = (int)this.wheelhit.force;
-				if (num > 0)
+				BabyRaceDemolitionCar car = this.wheelhit.collider.gameObject.GetComponent<BabyRaceDemolitionCar>();
+				int damage = (int)this.wheelhit.force;
+				if (damage > 0)
 				{
-					component.DoDamage(num);
+					car.DoDamage(damage);
 					this.doingDamage = true;
 				}
 			}

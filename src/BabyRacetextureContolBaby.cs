@@ -7,58 +7,58 @@ public class BabyRacetextureContolBaby : MonoBehaviour
 {
 	private void Start()
 	{
-		MeshRenderer component = base.GetComponent<MeshRenderer>();
+		MeshRenderer meshRenderer = base.GetComponent<MeshRenderer>();
 		// A missing key reads as 0, which gives the first suit.
-		int @int = PlayerPrefs.GetInt("Dress");
+		int dress = PlayerPrefs.GetInt("Dress");
 		// Values 6 to 11 reuse suits 1 to 6 (8 loads racesuit3). Any value outside 0 to 11 leaves
 		// the material's own texture.
-		if (@int == 0)
+		if (dress == 0)
 		{
-			component.material.mainTexture = (Resources.Load("3duToonBabyGro_racesuit1") as Texture2D);
+			meshRenderer.material.mainTexture = (Resources.Load("3duToonBabyGro_racesuit1") as Texture2D);
 		}
-		if (@int == 1)
+		if (dress == 1)
 		{
-			component.material.mainTexture = (Resources.Load("3duToonBabyGro_racesuit2") as Texture2D);
+			meshRenderer.material.mainTexture = (Resources.Load("3duToonBabyGro_racesuit2") as Texture2D);
 		}
-		if (@int == 2)
+		if (dress == 2)
 		{
-			component.material.mainTexture = (Resources.Load("3duToonBabyGro_racesuit3") as Texture2D);
+			meshRenderer.material.mainTexture = (Resources.Load("3duToonBabyGro_racesuit3") as Texture2D);
 		}
-		if (@int == 3)
+		if (dress == 3)
 		{
-			component.material.mainTexture = (Resources.Load("3duToonBabyGro_racesuit4") as Texture2D);
+			meshRenderer.material.mainTexture = (Resources.Load("3duToonBabyGro_racesuit4") as Texture2D);
 		}
-		if (@int == 4)
+		if (dress == 4)
 		{
-			component.material.mainTexture = (Resources.Load("3duToonBabyGro_racesuit5") as Texture2D);
+			meshRenderer.material.mainTexture = (Resources.Load("3duToonBabyGro_racesuit5") as Texture2D);
 		}
-		if (@int == 5)
+		if (dress == 5)
 		{
-			component.material.mainTexture = (Resources.Load("3duToonBabyGro_racesuit6") as Texture2D);
+			meshRenderer.material.mainTexture = (Resources.Load("3duToonBabyGro_racesuit6") as Texture2D);
 		}
-		if (@int == 6)
+		if (dress == 6)
 		{
-			component.material.mainTexture = (Resources.Load("3duToonBabyGro_racesuit1") as Texture2D);
+			meshRenderer.material.mainTexture = (Resources.Load("3duToonBabyGro_racesuit1") as Texture2D);
 		}
-		if (@int == 7)
+		if (dress == 7)
 		{
-			component.material.mainTexture = (Resources.Load("3duToonBabyGro_racesuit2") as Texture2D);
+			meshRenderer.material.mainTexture = (Resources.Load("3duToonBabyGro_racesuit2") as Texture2D);
 		}
-		if (@int == 8)
+		if (dress == 8)
 		{
-			component.material.mainTexture = (Resources.Load("3duToonBabyGro_racesuit3") as Texture2D);
+			meshRenderer.material.mainTexture = (Resources.Load("3duToonBabyGro_racesuit3") as Texture2D);
 		}
-		if (@int == 9)
+		if (dress == 9)
 		{
-			component.material.mainTexture = (Resources.Load("3duToonBabyGro_racesuit4") as Texture2D);
+			meshRenderer.material.mainTexture = (Resources.Load("3duToonBabyGro_racesuit4") as Texture2D);
 		}
-		if (@int == 10)
+		if (dress == 10)
 		{
-			component.material.mainTexture = (Resources.Load("3duToonBabyGro_racesuit5") as Texture2D);
+			meshRenderer.material.mainTexture = (Resources.Load("3duToonBabyGro_racesuit5") as Texture2D);
 		}
-		if (@int == 11)
+		if (dress == 11)
 		{
-			component.material.mainTexture = (Resources.Load("3duToonBabyGro_racesuit6") as Texture2D);
+			meshRenderer.material.mainTexture = (Resources.Load("3duToonBabyGro_racesuit6") as Texture2D);
 		}
 	}
 

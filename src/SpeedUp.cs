@@ -2,14 +2,14 @@ using UnityEngine;
 
 public class SpeedUp : MonoBehaviour {
     WayPoints wayPoints;
-    float startSpeed;
+    float startInterval;
     public float changeSpeedIn = 10;
     public float addSpeed = 2;
     private void Start()
     {
         wayPoints = transform.GetComponent<WayPoints>();
         // Keeps the configured interval so the countdown can restart from it.
-        startSpeed = changeSpeedIn;
+        startInterval = changeSpeedIn;
     }
 
     // Update is called once per frame
@@ -20,7 +20,7 @@ public class SpeedUp : MonoBehaviour {
 
             if(changeSpeedIn <=0)
             {
-                changeSpeedIn = startSpeed;
+                changeSpeedIn = startInterval;
 
                 float suggestSpeed = wayPoints.speed + addSpeed;
 
