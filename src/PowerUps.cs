@@ -16,14 +16,14 @@ public class PowerUps : MonoBehaviour {
         // Lane points come from the car tagged Player, which must exist when Start runs.
         wayPoints = GameObject.FindGameObjectWithTag("Player").GetComponent<WayPoints>();
         //disable the model
-        transform.gameObject.transform.GetChild(0).gameObject.SetActive(false);
+        transform.GetChild(0).gameObject.SetActive(false);
         StartCoroutine(SwitchPositionPowerUp());
     }
 
     public void UsePowerUp()
     {
         //disable the model
-        transform.gameObject.transform.GetChild(0).gameObject.SetActive(false);
+        transform.GetChild(0).gameObject.SetActive(false);
         StartCoroutine(SwitchPositionPowerUp());
     }
 
@@ -31,7 +31,7 @@ public class PowerUps : MonoBehaviour {
         yield return new WaitForSeconds(ShowAgainIn);
 
         //Enable the model
-        transform.gameObject.transform.GetChild(0).gameObject.SetActive(true);
+        transform.GetChild(0).gameObject.SetActive(true);
 
         //Switch the position
         if (switchWayPoints)
