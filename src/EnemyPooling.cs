@@ -11,7 +11,6 @@ public class EnemyPooling : MonoBehaviour {
     public static EnemyPooling Instance;
     public GameObject currentEnemy;
     public GameObject[] prefabEnemies;
-    GameObject tmpCar;
     public int precreate = 3;
 
     public int maxOnStreet = 3;
@@ -77,9 +76,7 @@ public class EnemyPooling : MonoBehaviour {
                 CreateCars(precreate);
             }
             
-            tmpCar = enemyCars.Pop();
-           
-            StartCoroutine(activateCar(tmpCar));
+            StartCoroutine(activateCar(enemyCars.Pop()));
         }
     }
 
